@@ -339,6 +339,7 @@ private void OnTriggerEnter(Collider hit){
         // going from 9 to 11 still triggers, because 11+9 = 20.
         if((score + 10) % 20 == 0 || (score+9) % 20 == 0){
           if(!PlayerPrefs.HasKey("IHaveAlreadySeenABlackHole")){
+            PlayerPrefs.SetInt("IHaveAlreadySeenABlackHole",1);
             black_hole_tutorial = true;
             ControllerScript.DoComet();
             StartCoroutine(changeTimeScale(0.05f, 3, 0.0005f));
@@ -363,6 +364,7 @@ private void OnTriggerEnter(Collider hit){
         // on.
         if((score+10) % 20 == 0){
           if(!PlayerPrefs.HasKey("IHaveAlreadySeenABlackHole")){
+            PlayerPrefs.SetInt("IHaveAlreadySeenABlackHole",1);
             black_hole_tutorial = true;
             ControllerScript.DoComet();
             StartCoroutine(changeTimeScale(0.05f, 3, 0.0005f));

@@ -322,9 +322,9 @@ public class Shop : MonoBehaviour {
             lastSelect = strPrice.GetComponent<Text> ();
             // All three categories are saved together, so the saved choices follow whatever
             // ChangeMaterial holds at this moment.
-            PlayerPrefs.SetInt ("selectedComet", ChangeMaterial.chosenMat);
-            PlayerPrefs.SetInt ("selectedPlanet", ChangeMaterial.chosenPlanet);
-            PlayerPrefs.SetInt ("selectedAtmosphere", ChangeMaterial.chosenAtmo);
+            PlayerPrefs.SetInt ("preMat", ChangeMaterial.chosenMat);
+            PlayerPrefs.SetInt ("prePlan", ChangeMaterial.chosenPlanet);
+            PlayerPrefs.SetInt ("preAtmo", ChangeMaterial.chosenAtmo);
 
         }
 
@@ -343,9 +343,9 @@ public class Shop : MonoBehaviour {
             lastSelect.text = "Selected";
             currency -= price;
 
-            PlayerPrefs.SetInt ("selectedComet", ChangeMaterial.chosenMat);
-            PlayerPrefs.SetInt ("selectedPlanet", ChangeMaterial.chosenPlanet);
-            PlayerPrefs.SetInt ("selectedAtmosphere", ChangeMaterial.chosenAtmo);
+            PlayerPrefs.SetInt ("preMat", ChangeMaterial.chosenMat);
+            PlayerPrefs.SetInt ("prePlan", ChangeMaterial.chosenPlanet);
+            PlayerPrefs.SetInt ("preAtmo", ChangeMaterial.chosenAtmo);
 
         }
 
