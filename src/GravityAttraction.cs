@@ -19,6 +19,7 @@ public class GravityAttraction : MonoBehaviour {
 
   private const float G = 1f;
   private static List<GravityAttraction> bodies = new List<GravityAttraction>();
+  private GameObject player;
 
   void Awake () {
     bodies.Add(this);
@@ -26,6 +27,7 @@ public class GravityAttraction : MonoBehaviour {
 
   // Use this for initialization
   void Start () {
+    player = GameObject.Find("Player");
     // Bigger bodies weigh more: the mass is taken from the drawn size, 10 for a body 1 unit wide.
     if(scaleWithMass){
       Vector3 size = GetComponent<Renderer>().bounds.size;
@@ -51,7 +53,6 @@ public class GravityAttraction : MonoBehaviour {
         }
       }
     }
-    GameObject player = GameObject.Find("Player");
     if(player != null && player != gameObject){
       float gap = Vector3.Distance(transform.position, player.transform.position) - GetComponent<Collider>().bounds.size.x/2 - player.GetComponent<Renderer>().bounds.size.x/2;
       if(gap < closeCallGap){
