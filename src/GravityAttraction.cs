@@ -22,6 +22,8 @@ public class GravityAttraction : MonoBehaviour {
   private GameObject player;
 
   void Awake () {
+    // Bodies of destroyed objects are dropped as new ones come.
+    bodies.RemoveAll(b => b == null);
     bodies.Add(this);
   }
 
@@ -36,7 +38,6 @@ public class GravityAttraction : MonoBehaviour {
   }
 
   void FixedUpdate () {
-    bodies.RemoveAll(b => b == null);
     if(isStatic){
       // A static body does not move, not even at the speed that it had.
       if(GetComponent<Rigidbody>() != null){
@@ -45,7 +46,7 @@ public class GravityAttraction : MonoBehaviour {
     }
     else{
       foreach (GravityAttraction other in bodies){
-        if(other != this && other.gameObject.activeInHierarchy){
+        if(other != null && other != this && other.gameObject.activeInHierarchy){
           Vector3 dir = other.transform.position - transform.position;
           // Kept from growing without end when two bodies pass through each other.
           float sqrDist = Mathf.Max(dir.sqrMagnitude, 0.25f);
