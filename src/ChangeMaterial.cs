@@ -20,6 +20,11 @@ public class ChangeMaterial : MonoBehaviour {
 
     public void Pick () {
         picked = this;
+        // Each pick starts from the saved choices, so an earlier pick that was not bought is not
+        // saved along with this one.
+        chosenMat = PlayerPrefs.GetInt ("preMat");
+        chosenPlanet = PlayerPrefs.GetInt ("prePlan");
+        chosenAtmo = PlayerPrefs.GetInt ("preAtmo");
         if (category == "PLANETS") {
             chosenPlanet = index;
         } else if (category == "COMETS") {

@@ -232,8 +232,9 @@ public class PlayerController : MonoBehaviour {
             } else if (clickPos3d.y + offset.y  > lower_left_corner.y && clickPos3d.y + offset.y < upper_right_corner.y){
               transform.position = new Vector3(0, clickPos3d.y + offset.y);
             }
-            // This is the same completion check as in the touch branch, for mouse input.
-            if(Vector2.Distance(transform.position, placeToGo) < 0.2f){
+            // This is the same completion check as in the touch branch, for mouse input. A touch is
+            // also reported as a mouse press, so it is skipped once the touch branch has completed.
+            if(tutorial_move_player && Vector2.Distance(transform.position, placeToGo) < 0.2f){
               tutorial_move_player = false;
               transform.position = placeToGo;
               Time.timeScale = 0.6f;
@@ -350,6 +351,7 @@ private void OnTriggerEnter(Collider hit){
             StartCoroutine(createText("Try to avoid getting sucked into blackholes", new Vector2(Screen.width/2, Screen.height/(1.3f)),7));
             StartCoroutine(createText("To be honest, we dont now what happens if you do...", new Vector2(Screen.width/2, Screen.height/3.3f),8));
             StartCoroutine(changeTimeScale(0.6f, 13,0.01f));
+            StartCoroutine(endBlackHoleTutorial(13));
           }
           else{
             ControllerScript.DoComet();
@@ -375,6 +377,7 @@ private void OnTriggerEnter(Collider hit){
             StartCoroutine(createText("Try to avoid getting sucked into black holes", new Vector2(Screen.width/2, Screen.height/(1.3f)),8));
             StartCoroutine(createText("To be honest, we dont now what happens if you do...", new Vector2(Screen.width/2, Screen.height/3.3f),10));
             StartCoroutine(changeTimeScale(0.6f, 13,0.01f));
+            StartCoroutine(endBlackHoleTutorial(13));
           }
           else{
             // Later black holes just raise mp and spawn without the warning text.
@@ -482,6 +485,13 @@ private void OnTriggerEnter(Collider hit){
      pauseIcon.SetActive(true);
      ControllerScript.StartGeneration();
      tutorial = false;
+  }
+
+  //Hand the timescale back to touches when the black hole warning ends
+  private IEnumerator endBlackHoleTutorial(float delay)
+  {
+     yield return new WaitForSecondsRealtime(delay);
+     black_hole_tutorial = false;
   }
 
   private IEnumerator CameraZoom(){

@@ -295,7 +295,7 @@ public class Shop : MonoBehaviour {
                 Debug.Log (toChangeToSelct);
 
                 // From this point lastSelect points to the item being bought, even before the
-                // purchase is confirmed.
+                // purchase is confirmed. buy() points it back if the answer is no.
                 lastSelect = strPrice.GetComponent<Text> ();
 
             } else {
@@ -347,6 +347,8 @@ public class Shop : MonoBehaviour {
             PlayerPrefs.SetInt ("prePlan", ChangeMaterial.chosenPlanet);
             PlayerPrefs.SetInt ("preAtmo", ChangeMaterial.chosenAtmo);
 
+        } else {
+            lastSelect = toChangeToSelct;
         }
 
         box.SetActive (false);
@@ -366,7 +368,7 @@ public class Shop : MonoBehaviour {
     }
 
     public void OnClicked (UnityEngine.UI.Button button) {
-        print (btn.GetComponentInChildren<Text> ().text);
+        print (button.GetComponentInChildren<Text> ().text);
      
     }
 

@@ -64,6 +64,13 @@ public class GameTests {
     }
 
     [Fact]
+    public void ATouchAlsoReportedAsAMousePressRunsTheTutorialOnce () {
+        Play.Run ("load game", "frames 361", "touch 360 384", "press 360 384", "frames 1", "move 360 704", "frames 1", "release", "frames 900");
+        Assert.Single (Play.Texts ().FindAll (t => t == "Close flybys gives double points"));
+        Assert.Single (Play.Texts ().FindAll (t => t == "Now it's time for you to take control of your planet"));
+    }
+
+    [Fact]
     public void LaterLaunchWaitsFrozenThenFollowsTheDrag () {
         PlayerPrefs.SetInt ("IHaveAlreadyPlayedThisGame", 1);
         Play.Run ("load game", "frames 30");

@@ -76,6 +76,12 @@ public class ShopTests {
         Assert.False (Play.Get<Text> ("Sure?").enabled);
         Assert.Equal ("100", Price ("gas planet"));
         Assert.False (PlayerPrefs.HasKey ("Gas Planet"));
+
+        // The declined item is neither relabelled "Select" nor saved along with a later choice.
+        Play.Run ("click earth", "frames 1");
+        Assert.Equal ("100", Price ("gas planet"));
+        Play.Run ("click gas planet", "frames 1", "click no", "click COMETS", "frames 1", "click defaultComet", "frames 1");
+        Assert.Equal (0, PlayerPrefs.GetInt ("prePlan"));
     }
 
     [Fact]
