@@ -301,12 +301,12 @@ public class PlayerController : MonoBehaviour {
  //Plays the woosh and tracks the object when it enters the player's atmosphere
 private void OnTriggerEnter(Collider hit){
     // && binds tighter than ||, so this accepts non-comet MassObjects and any MeteorShower.
-    if(((Component) hit).tag == "MassObject" && !hit.name.Contains("Comet") || ((Component) hit).tag == "MeteorShower")
+    if(hit.tag == "MassObject" && !hit.name.Contains("Comet") || hit.tag == "MeteorShower")
     {
       GameObject WooshGO = Instantiate(WooshSound);
       WooshGO.transform.position = transform.position;
-      InAtmosphere.Add(((Component) hit).gameObject);
-      ((Component) hit).gameObject.GetComponent<ParticleSystem>().Play();
+      InAtmosphere.Add(hit.gameObject);
+      hit.gameObject.GetComponent<ParticleSystem>().Play();
     }
   }
 
@@ -316,25 +316,25 @@ private void OnTriggerEnter(Collider hit){
 * It also spawns a comet at an interval of 20 points.
 * **********************************************/
   private void OnTriggerExit(Collider hit){
-    if(((Component) hit).gameObject.tag == "MassObject" && !hit.name.Contains("Comet") || ((Component) hit).tag == "MeteorShower"){
-      if(((Component) hit).gameObject.GetComponent<ParticleSystem>() != null){
-          ((Component) hit).gameObject.GetComponent<ParticleSystem>().Stop();
+    if(hit.gameObject.tag == "MassObject" && !hit.name.Contains("Comet") || hit.tag == "MeteorShower"){
+      if(hit.gameObject.GetComponent<ParticleSystem>() != null){
+          hit.gameObject.GetComponent<ParticleSystem>().Stop();
       }
     }
     // Score is given only while givesScore is set. SetGiveScore at the end of this method is
     // handed that object's coroutine.
-    if((((Component) hit).gameObject.tag == "MassObject" && ((Component) hit).gameObject.GetComponent<GravityAttraction>().givesScore)
-      || (((Component) hit).gameObject.tag == "MeteorShower" && ((Component) hit).gameObject.GetComponent<GravityAttraction>().givesScore))
+    if((hit.gameObject.tag == "MassObject" && hit.gameObject.GetComponent<GravityAttraction>().givesScore)
+      || (hit.gameObject.tag == "MeteorShower" && hit.gameObject.GetComponent<GravityAttraction>().givesScore))
     {
       // The object is removed from tracking here so the distance readout drops it right away.
-      if(InAtmosphere.Contains(((Component) hit).gameObject)){
-        InAtmosphere.Remove(((Component) hit).gameObject);
+      if(InAtmosphere.Contains(hit.gameObject)){
+        InAtmosphere.Remove(hit.gameObject);
       }
       //Special comets and close calls award double score
-      if(((Component) hit).gameObject.GetComponent<GravityAttraction>().specielComet || ((Component) hit).gameObject.GetComponent<GravityAttraction>().closeCall){
+      if(hit.gameObject.GetComponent<GravityAttraction>().specielComet || hit.gameObject.GetComponent<GravityAttraction>().closeCall){
         score += 2;
-        ((Component) hit).gameObject.GetComponent<GravityAttraction>().closeCall = false;
-        DisplayScoreMessage(2, ((Component) hit).transform.position);
+        hit.gameObject.GetComponent<GravityAttraction>().closeCall = false;
+        DisplayScoreMessage(2, hit.transform.position);
         Debug.Log((score + 10) + " "+ (score + 10) % 20);
         // A +2 can jump over a multiple of 20, so both score+10 and score+9 are checked. Example:
         // going from 9 to 11 still triggers, because 11+9 = 20.
@@ -361,7 +361,7 @@ private void OnTriggerEnter(Collider hit){
       }
       else{
         score ++;
-        DisplayScoreMessage(1, ((Component) hit).transform.position);
+        DisplayScoreMessage(1, hit.transform.position);
         // With +1 steps, every value is hit exactly, so this triggers at scores 10, 30, 50 and so
         // on.
         if((score+10) % 20 == 0){
@@ -390,7 +390,7 @@ private void OnTriggerEnter(Collider hit){
       // The score effect spawns at the planet, while the "+n" text appears at the comet.
       GameObject ScoreGO = Instantiate(ScorePrefab);
       ScoreGO.transform.position = transform.position;
-      StartCoroutine(((Component) hit).gameObject.GetComponent<GravityAttraction>().SetGiveScore(1));
+      StartCoroutine(hit.gameObject.GetComponent<GravityAttraction>().SetGiveScore(1));
     }
   }
 
@@ -414,7 +414,7 @@ private void OnTriggerEnter(Collider hit){
     // While a comet is present, the color changes only when publicSide is 2. Otherwise the
     // previous color is kept.
     if(ControllerScript.CometInScene){
-      if(((Component) ControllerScript).GetComponent<CometGeneration>().publicSide == 2)
+      if(ControllerScript.GetComponent<CometGeneration>().publicSide == 2)
       {
         scoreTxt.color = Color.white;
       }
