@@ -72,7 +72,7 @@ public static class Scenes {
         // The black hole's name holds "Comet", which keeps it out of the woosh and the distance.
         GameObject blackHole = Engine.Prefab ("Comet");
         Body (blackHole, "MassObject", 1.2f, 1).isStatic = true;
-        controller.AddComponent<CometGeneration> ().cometPrefab = blackHole;
+        controller.AddComponent<CometGeneration> ().blackHolePrefab = blackHole;
         ChangeTexture looks = controller.AddComponent<ChangeTexture> ();
         looks.cometMaterial = cometMaterial;
         looks.textures = cometTextures;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CometGeneration : MonoBehaviour {
 
-  public GameObject cometPrefab;
+  public GameObject blackHolePrefab;
   public float speed = 0.5f;
   //0 left, 1 right, 2 top (under the score text), 3 bottom
   public int publicSide;
@@ -25,7 +25,7 @@ public class CometGeneration : MonoBehaviour {
       case 2: start = new Vector2(x, Screen.height + margin); direction = new Vector2(0, -1); break;
       default: start = new Vector2(x, -margin); direction = new Vector2(0, 1); break;
     }
-    instance = Instantiate(cometPrefab);
+    instance = Instantiate(blackHolePrefab);
     Vector2 pos = Camera.main.ScreenToWorldPoint(start);
     instance.transform.position = pos;
   }
