@@ -22,7 +22,7 @@ public class Shop : MonoBehaviour {
     public GameObject hideImage;
     private Text notEnough;
     private Text sure;
-    private Text toChangeToSelct;
+    private Text toChangeToSelect;
 
     private Button yes;
     private Button no;
@@ -291,8 +291,8 @@ public class Shop : MonoBehaviour {
 
                 // The current selection is kept so buy() can reset its label to "Select" if the
                 // purchase is confirmed.
-                toChangeToSelct = lastSelect;
-                Debug.Log (toChangeToSelct);
+                toChangeToSelect = lastSelect;
+                Debug.Log (toChangeToSelect);
 
                 // From this point lastSelect points to the item being bought, even before the
                 // purchase is confirmed. buy() points it back if the answer is no.
@@ -339,7 +339,7 @@ public class Shop : MonoBehaviour {
 
         if (btnName == "yes") {
             allowed = true;
-            toChangeToSelct.text = "Select";
+            toChangeToSelect.text = "Select";
             lastSelect.text = "Selected";
             currency -= price;
 
@@ -348,7 +348,7 @@ public class Shop : MonoBehaviour {
             PlayerPrefs.SetInt ("preAtmo", ChangeMaterial.chosenAtmo);
 
         } else {
-            lastSelect = toChangeToSelct;
+            lastSelect = toChangeToSelect;
         }
 
         box.SetActive (false);

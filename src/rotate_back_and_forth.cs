@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class rotate_back_and_forth : MonoBehaviour {
 
-    private int crntAMount;
-    private bool switc_dir;
+    private int currentAmount;
+    private bool switchDir;
     public float RotationSpeed = 5f;
     public int amount = 100;
     public Vector3 direction = Vector3.forward;
@@ -19,19 +19,19 @@ public class rotate_back_and_forth : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if(switc_dir == false){
+		if(switchDir == false){
             transform.position = new Vector2(transform.position.x, (transform.position.y)+1);
-            crntAMount++;
-            if (crntAMount >= amount) {
-                switc_dir = true;
+            currentAmount++;
+            if (currentAmount >= amount) {
+                switchDir = true;
             }
         } else {
             // Drops the object back by the full climb in one frame, so the motion is a sawtooth
             // rather than a smooth swing.
             transform.position = new Vector2(transform.position.x, (transform.position.y) - amount);
-            crntAMount = 0;
-            if (crntAMount <= 0) {
-                switc_dir = false;
+            currentAmount = 0;
+            if (currentAmount <= 0) {
+                switchDir = false;
             }
         }
 
